@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+public static class ReadSceneNames 
+{
+    /// <summary>
+    /// Always returns a new, empty list.
+    /// </summary>
+    public static List<string> ReadNames()
+    {
+        List<string> temp = new List<string>();
+
+        return temp;
+    }
+}
