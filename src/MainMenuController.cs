@@ -42,6 +42,14 @@ public class MainMenuController : MonoBehaviour {
 
 		Debug.Log("MenuController Start");
 	}
+
+	/// <summary>
+	/// Called by both mode toggles: saves 1 while easy is on and 0 for hard.
+	/// </summary>
+	public void SaveMode()
+	{
+		PlayerPrefs.SetInt("EasyModeEnabled", toggleModeEasy.isOn ? 1 : 0);
+	}
 	
 	// Update is called once per frame
 	void Update () {
