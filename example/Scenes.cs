@@ -56,8 +56,6 @@ public static class Scenes
 	{
 		SceneLoader loader = Add<SceneLoader>("SceneLoader", null);
 		loader.splash_scenes = new List<SceneLoader.Scenes> { SceneLoader.Scenes.OBTAVELSplash, SceneLoader.Scenes.CallavikSplash };
-		// Longer than a switch's two one-second fades, so each splash loads.
-		loader.splash_duration = 2.5f;
 		Image fade = Add<Image>("FadeScreen", loader.gameObject);
 		fade.color = new Color(0, 0, 0, 0);
 		fade.gameObject.SetActive(false);

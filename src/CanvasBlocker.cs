@@ -21,7 +21,7 @@ public class CanvasBlocker : MonoBehaviour {
 
 	void OnDisable(){
 		if (OnCanvasLocked != null) {
-			OnCanvasLocked (true);
+			OnCanvasLocked (false);
 		}
 	}
 

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class LikeButton : MonoBehaviour {
 
-	private string ios_app_alias = string.Empty ;
-	private string wp_app_alias = string.Empty ;
+	public string ios_app_alias = string.Empty ;
+	public string wp_app_alias = string.Empty ;
 
 	private string android_makret_app_url ="market://details?id=";
 	private string ios_market_app_url = "itms-apps://itunes.apple.com/app/";

@@ -204,6 +204,16 @@ public class SceneLoader : MonoBehaviour
 
         SceneManager.LoadScene(scene_to_load);
 
+        // The load takes effect in a later frame, so the banner is placed once the target is active.
+        StartCoroutine(WaitForSceneActive(scene_to_load));
+    }
+
+    private IEnumerator WaitForSceneActive(string level)
+    {
+        while (SceneManager.GetActiveScene().name != level)
+        {
+            yield return null;
+        }
         CompleteTransition();
     }
 
@@ -219,10 +229,14 @@ public class SceneLoader : MonoBehaviour
         for (int i = 0; i < splash_scenes.Count; i++)
         {
             // Calls made while a transition runs are dropped. A Tween switch takes two fades plus
-            // load frames, so splash_duration must exceed that for each splash to load. Example: 1
-            // s fades need more than 2 s.
+            // load frames, so the next switch also waits for this one to complete when
+            // splash_duration is shorter than that.
             SwitchToScene(splash_scenes[i], TransitionMethod.Default);
             yield return new WaitForSeconds(splash_duration);
+            while (IsLoadingLevel())
+            {
+                yield return null;
+            }
         }
 
         // After the splashes, the push scene wins when news is available.

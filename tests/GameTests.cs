@@ -209,11 +209,17 @@ public class GameTests
 	[Fact]
 	public void SettingsPanels_OpenAndClose()
 	{
+		bool? locked = null;
+		CanvasBlocker.Callback listener = l => locked = l;
+		CanvasBlocker.OnCanvasLocked += listener;
 		Run("wait 8", "click Lang", "wait 0.3");
 		Assert.Equal(1, Place("LangPannel").localScale.x, 3);
+		Assert.True(locked);
 		Run("click Blocker", "wait 0.3");
+		CanvasBlocker.OnCanvasLocked -= listener;
 		Assert.Equal(0, Place("LangPannel").localScale.x, 3);
 		Assert.False(Active("Blocker"));
+		Assert.False(locked);
 		Run("click Settings", "wait 0.6");
 		Assert.Equal(300, Place("SettingsMenu").localPosition.y, 3);
 		Assert.Equal(180, Place("Rotator").localRotation.eulerAngles.z, 3);
