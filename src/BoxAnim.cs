@@ -28,7 +28,7 @@ public class BoxAnim : MonoBehaviour {
 	void Update () {
 		// The block counts as out once its x,y position leaves the play-area polygon; z is
 		// ignored.
-		if(BoxLineExit.boxL && BoxLineExit.boxL.ChekBoxOut((Vector2)transform.position))
+		if(BoxLineExit.boxL && BoxLineExit.boxL.ChekBoxOut(transform.position))
 		{
 			GameController.Instance.AddScore (scoreValue, this.transform.position);
 			// Destroy takes effect at the end of the frame, so the next block is still requested

@@ -213,7 +213,7 @@ public class GameController : MonoBehaviour {
 						else if(strikeSeries >2)
 							{strikeName = "MONSTER";}
 						
-						StrikeTitle.text = string.Empty + strikeName;
+						StrikeTitle.text = strikeName;
 						StrikeValue.text = "+" + (strikeSeries*100);
 						score = score + (strikeSeries*100);
 						Strike.SetActive(true);
@@ -244,7 +244,7 @@ public class GameController : MonoBehaviour {
 		score += newScoreValue;			
 		StartCoroutine (TextAnimation (scoreText, 1.3f, 1f));
 			UpdateScore ();		
-			GameObject ExpPref = Instantiate (Explosion, stikPoss, Quaternion.identity) as GameObject;
+			GameObject ExpPref = Instantiate (Explosion, stikPoss, Quaternion.identity);
 		AudioController.PlaySound ("poof");
 		DOVirtual.DelayedCall(0.5f, () =>Destroy (ExpPref), true);
 	}
@@ -282,12 +282,11 @@ public class GameController : MonoBehaviour {
 		
 		unPauseC.gameObject.SetActive (true);
 		allStuff.gameObject.SetActive (false);
-		gameOverScoreText.text = string.Empty + scoreText.text;
-		gameOverScoreTitle.text = string.Empty + scoreTitleText.text;
+		gameOverScoreText.text = scoreText.text;
+		gameOverScoreTitle.text = scoreTitleText.text;
 		gameOverAttempts.text = string.Empty + attemptsAdd;
 		recordTtitle.text = "BEST SCORE";
-		gameOverAttempts.text = string.Empty + attemptsAdd;
-		gameOverAttemptsTitle.text = string.Empty + attemptsTitleText.text;
+		gameOverAttemptsTitle.text = attemptsTitleText.text;
 				PlayerController.playerC.StopPlayerMove();
 			// Same end condition as Update; when it does not hold, unPauseC stays visible and no
 			// bonus or record is applied.
@@ -312,8 +311,7 @@ public class GameController : MonoBehaviour {
 
 	
 	public void TranslateRectTransform(Button rect, float possX, float possY){
-		RectTransform foo = rect.gameObject.GetComponent<RectTransform>();
-		foo.anchoredPosition = new Vector2 (possX, possY);
+		rect.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2 (possX, possY);
 	}
 
 	

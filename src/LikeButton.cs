@@ -19,8 +19,7 @@ public class LikeButton : MonoBehaviour {
 	public string GetAppMarketURL()
 	{
 		string URL = string.Empty;
-		int plat = (int)GetPlatform();
-		switch(plat)
+		switch(GetPlatform())
 		{
 		case 0: URL = android_makret_app_url + Application.bundleIdentifier;break;
 		case 1: URL = ios_market_app_url + this.ios_app_alias;break;

@@ -37,17 +37,13 @@ public class Mover : MonoBehaviour {
 		{
 			if (rb.velocity.magnitude < 1 )
 			{
-				GameObject ExpPrefPlayer = Instantiate(ExplosionP,transform.position, transform.rotation) as GameObject;
+				GameObject ExpPrefPlayer = Instantiate(ExplosionP,transform.position, transform.rotation);
 				AudioController.PlaySound("poof");
 				gameObject.SetActive(false);
 
-				TweenCallback DestroyGO = ()=>{
-					Destroy(ExpPrefPlayer);
-				};
-
 				// This object is already inactive, so the explosion is destroyed by a DOTween
 				// delay.
-				DOVirtual.DelayedCall(0.5f, DestroyGO);
+				DOVirtual.DelayedCall(0.5f, () => Destroy(ExpPrefPlayer));
 			}
 		}
 

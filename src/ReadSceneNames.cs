@@ -7,8 +7,6 @@ public static class ReadSceneNames
     /// </summary>
     public static List<string> ReadNames()
     {
-        List<string> temp = new List<string>();
-
-        return temp;
+        return new List<string>();
     }
 }

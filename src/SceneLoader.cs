@@ -295,15 +295,13 @@ public class SceneLoader : MonoBehaviour
     {
         if (open == true)
         {
-    		TweenCallback callback2 = ()=>{
+	        fade_image.DOFade(0, fadeTime).OnComplete(()=>{
 		        fade_image.gameObject.SetActive(false);
 		        if(callback != null)
 		        {
 		            callback();
 		        }
-    		};
-
-	        fade_image.DOFade(0, fadeTime).OnComplete(callback2);
+    		});
         }
         else
         {
@@ -320,14 +318,10 @@ public class SceneLoader : MonoBehaviour
         if (fade_image != null)
         {
         	// The load starts only once the screen is fully covered.
-        	TweenCallback StartLayout = ()=>{
-		            SceneManager.LoadScene(scene_to_load);
-		            StartCoroutine(WaitForTransitionComplete(scene_to_load, transition_duration, fade_image));
-        	};
-        	
 			SceneTransition(false,()=>{
 				onScreenObscured();
-				StartLayout();
+				SceneManager.LoadScene(scene_to_load);
+				StartCoroutine(WaitForTransitionComplete(scene_to_load, transition_duration, fade_image));
 			}
 			,fade_image,transition_duration);
 			
