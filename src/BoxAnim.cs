@@ -5,7 +5,7 @@ public class BoxAnim : MonoBehaviour {
 
 	private Animator boxAnim;
 	private float touched;
-	private Rigidbody cylinderMass;
+	private Rigidbody rb;
 	private int easyMode;
 	private int scoreValue = 10;
 
@@ -15,12 +15,12 @@ public class BoxAnim : MonoBehaviour {
 		easyMode = PlayerPrefs.GetInt ("EasyModeEnabled", 0);
 		
 		boxAnim = GetComponent<Animator>();
-		cylinderMass = GetComponent<Rigidbody> ();
+		rb = GetComponent<Rigidbody> ();
 
 		if (easyMode == 1) {	
-			cylinderMass.mass = 1;	
+			rb.mass = 1;	
 		} else {
-			cylinderMass.mass = 3;	
+			rb.mass = 3;	
 		}
 	}
 
@@ -28,7 +28,7 @@ public class BoxAnim : MonoBehaviour {
 	void Update () {
 		// The block counts as out once its x,y position leaves the play-area polygon; z is
 		// ignored.
-		if(BoxLineExit.boxL && BoxLineExit.boxL.ChekBoxOut(transform.position))
+		if(BoxLineExit.boxL && BoxLineExit.boxL.CheckBoxOut(transform.position))
 		{
 			GameController.Instance.AddScore (scoreValue, this.transform.position);
 			// Destroy takes effect at the end of the frame, so the next block is still requested

@@ -11,9 +11,9 @@ public class BoxLineExit : MonoBehaviour {
 		boxL = this;
 	}
 
-	public bool ChekBoxOut(Vector2 boxPoss)
+	public bool CheckBoxOut(Vector2 boxPos)
 	{
 		// True when the point is outside the polygon collider.
-		return !poligC.OverlapPoint(boxPoss);
+		return !poligC.OverlapPoint(boxPos);
 	}
 }

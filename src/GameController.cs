@@ -142,7 +142,7 @@ public class GameController : MonoBehaviour {
 					gameOverDelay = true;
 				}
 				}
-					// Reset to 1 every frame while the current set has no hits; attemptsMinues
+					// Reset to 1 every frame while the current set has no hits; AttemptsMinus
 					// raises it on each throw.
 					if(countDestroyObj == 0)
 					{
@@ -240,11 +240,11 @@ public class GameController : MonoBehaviour {
 		figureCountValue.text = string.Empty + gorodokShow + "/" + objSpawnMass.objMass.Length;
 	}
 	
-	public void AddScore(int newScoreValue,Vector2 stikPoss){
+	public void AddScore(int newScoreValue,Vector2 blockPosition){
 		score += newScoreValue;			
 		StartCoroutine (TextAnimation (scoreText, 1.3f, 1f));
 			UpdateScore ();		
-			GameObject ExpPref = Instantiate (Explosion, stikPoss, Quaternion.identity);
+			GameObject ExpPref = Instantiate (Explosion, blockPosition, Quaternion.identity);
 		AudioController.PlaySound ("poof");
 		DOVirtual.DelayedCall(0.5f, () =>Destroy (ExpPref), true);
 	}
@@ -254,7 +254,7 @@ public class GameController : MonoBehaviour {
 
 	}
 
-	public void attemptsMinues(){
+	public void AttemptsMinus(){
 		attemptsCount = attemptsCount -1;
 		attemptsAdd ++;
 		strikeDetect++;
@@ -267,14 +267,14 @@ public class GameController : MonoBehaviour {
 	}
 
 	
-	IEnumerator TextAnimation(Text textReferance, float maxScale, float currentScale)
+	IEnumerator TextAnimation(Text textReference, float maxScale, float currentScale)
 	{	
 		
 		// The shrink starts after 0.1 s while this 0.2 s grow is still running; z scale is set to
 		// 0.
-		textReferance.rectTransform.DOScale(new Vector3(maxScale,maxScale,0),0.2f);
+		textReference.rectTransform.DOScale(new Vector3(maxScale,maxScale,0),0.2f);
 		yield return new WaitForSeconds(0.1f);
-		textReferance.rectTransform.DOScale(new Vector3(currentScale,currentScale,0),0.2f);
+		textReference.rectTransform.DOScale(new Vector3(currentScale,currentScale,0),0.2f);
 	}
 	
 	public void GameOver(){
@@ -296,7 +296,7 @@ public class GameController : MonoBehaviour {
 									TranslateRectTransform (restart, 70f, 60f);
 									TranslateRectTransform (mainMenu, -70f, 60f);
 									// E.g. score 1200 with 3 attempts left gives 1500.
-									AttamptsOnScore (attemptsCount);
+									AttemptsOnScore (attemptsCount);
 										
 										if (attemptsCount > 0) {
 												bonus.text = "+" + attemptsCount * 100 + " ATTEMPTS BONUS";
@@ -310,8 +310,8 @@ public class GameController : MonoBehaviour {
 	}
 
 	
-	public void TranslateRectTransform(Button rect, float possX, float possY){
-		rect.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2 (possX, possY);
+	public void TranslateRectTransform(Button button, float posX, float posY){
+		button.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2 (posX, posY);
 	}
 
 	
@@ -321,7 +321,7 @@ public class GameController : MonoBehaviour {
 		PlayerController.playerC.StartPlayerMove();
 	}
 	
-	public void AttamptsOnScore(int attemptsValue){
+	public void AttemptsOnScore(int attemptsValue){
 
 		lastScore = score + attemptsValue * 100;
 		gameOverScoreText.text = string.Empty + lastScore;
@@ -329,7 +329,7 @@ public class GameController : MonoBehaviour {
 	
 	public void RecordSaver()
 	{
-		// Compares lastScore, so AttamptsOnScore must run first.
+		// Compares lastScore, so AttemptsOnScore must run first.
 		newRecord = lastScore;
 
 		if (newRecord > recordCurrent) {							

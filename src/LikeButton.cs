@@ -5,7 +5,7 @@ public class LikeButton : MonoBehaviour {
 	public string ios_app_alias = string.Empty ;
 	public string wp_app_alias = string.Empty ;
 
-	private string android_makret_app_url ="market://details?id=";
+	private string android_market_app_url ="market://details?id=";
 	private string ios_market_app_url = "itms-apps://itunes.apple.com/app/";
 	private string wp_market_app_url = "ms-windows-store:navigate?appid=";
 
@@ -21,7 +21,7 @@ public class LikeButton : MonoBehaviour {
 		string URL = string.Empty;
 		switch(GetPlatform())
 		{
-		case 0: URL = android_makret_app_url + Application.bundleIdentifier;break;
+		case 0: URL = android_market_app_url + Application.bundleIdentifier;break;
 		case 1: URL = ios_market_app_url + this.ios_app_alias;break;
 		case 2: URL = wp_market_app_url + this.wp_app_alias; break;
 		}

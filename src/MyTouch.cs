@@ -6,7 +6,7 @@ public class MyTouch : MonoBehaviour {
 	/// <summary>
 	/// The argument is the touch point on the z = 0 plane.
 	/// </summary>
-	public delegate void CallBack (Vector2 swipeForse);
+	public delegate void CallBack (Vector2 touchPoint);
 	public static event CallBack OnTouch;
 
 	public static MyTouch mt;
@@ -38,10 +38,10 @@ public class MyTouch : MonoBehaviour {
 	public void On_TouchUp(Gesture gesture){
 
 		ray = Camera.main.ScreenPointToRay(gesture.position);
-		float xz = 0.0f;
+		float planeZ = 0.0f;
 		// Intersects the touch ray with the z = 0 plane. Example: origin z -10, direction z 1
 		// gives distance 10.
-		Vector3 worldPos = ray.origin + ray.direction * (xz - ray.origin.z) / ray.direction.z;
+		Vector3 worldPos = ray.origin + ray.direction * (planeZ - ray.origin.z) / ray.direction.z;
 		point = new Vector2(worldPos.x, worldPos.y);
 				
 		if(OnTouch!=null)

@@ -25,7 +25,7 @@ public class PlayerController : MonoBehaviour
 			shot.transform.position = start;
 			shot.SetActive(true);
 			shot.GetComponent<Rigidbody>().velocity = (point - start).normalized * throwSpeed;
-			GameController.Instance.attemptsMinues();
+			GameController.Instance.AttemptsMinus();
 		}
 	}
 
