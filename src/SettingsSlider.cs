@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class SettingsSlider : SlidingPannel {
-	private Vector2 _sizeDelta;
 
 	void OnEnable()
 	{
